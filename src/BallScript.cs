@@ -66,9 +66,7 @@ public class BallScript : MonoBehaviour
         if (collision.collider.CompareTag("Floor") && !isCollidedToFloor)
         {
             SoundManager.instance.bounceBoard.Play();
-            // A miss, meaning the floor was reached with no basket. In the tutorial the ball is
-            // despawned after 1s, and the general despawn below also starts, so two DestroyBall
-            // coroutines run.
+            // A miss, meaning the floor was reached with no basket.
             if (!basket)
 			{
 				if (Global.IS_TUTORIAL)
@@ -83,7 +81,6 @@ public class BallScript : MonoBehaviour
 							Global.GAME_MANAGER.Pos2Failed ();
 						}
 					}
-					StartCoroutine(DestroyBall (1));
 				}
                 // A local miss resets the streak and turns off the net flames for both players. It
                 // removes only the local flame bonus: 4x takes 4 off SCORE_MULTIPLIER and 2x takes
@@ -161,7 +158,6 @@ public class BallScript : MonoBehaviour
 							Global.GAME_MANAGER.Pos2Failed();
 						}
 					}
-					StartCoroutine(DestroyBall (1));
 				}
             }
             // Set before the coroutine starts so that further Floor hits skip this block.

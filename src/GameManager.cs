@@ -431,10 +431,12 @@ public class GameManager : MonoBehaviour
 
     void OnEnable()
     {
+        GameBillingManager.purchaseFailedEvent += purchaseFailedEvent;
     }
 
     void OnDisable()
     {
+        GameBillingManager.purchaseFailedEvent -= purchaseFailedEvent;
     }
 
     void Update()
@@ -1930,6 +1932,7 @@ public class GameManager : MonoBehaviour
         {
             timeTrialParent.SetActive(true);
             Global.IS_TIME_TRIAL = true;
+            Global.TIME_REMAINING = 60;
         }
         else if (level == "SingleBall")
         {
@@ -2883,6 +2886,7 @@ public class GameManager : MonoBehaviour
         {
             Debug.Log("Give 1 reward To user");
             RewardMob.instance.SendReward(Global.FIRST_LEVEL_MSG,1);
+            PlayerPrefs.SetInt(Global.FIRST_LEVEL, 1);
         }
 
        yield return new WaitForSeconds(3);
