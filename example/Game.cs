@@ -496,7 +496,7 @@ cars
             UILabel label = go.GetComponent<UILabel>();
             UISprite sprite = go.GetComponent<UISprite>();
             ParticleSystem ps = go.GetComponent<ParticleSystem>();
-            string state = label != null ? label.text : sprite != null ? "[" + sprite.spriteName + "]" + (sprite.color.r < 0.9f ? " (grey)" : "")
+            string state = label != null ? label.text.Replace("\n", " / ") : sprite != null ? "[" + sprite.spriteName + "]" + (sprite.color.r < 0.9f ? " (grey)" : "")
                 : ps != null && ps.enableEmission ? "(emitting)" : "";
             now[path] = state;
         }
