@@ -14,6 +14,7 @@ public class BasketballPlayer : MonoBehaviour
     public float force = 20f;
     private Vector3 touchStart;
     private bool isTouching;
+    private Transform lastBall;
 
     void Start()
     {
@@ -54,7 +55,8 @@ public class BasketballPlayer : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(Random.Range(2f, 4f));
-            if (Global.IS_GAME_PLAYING)
+            // With no physics here, a ball lands only when its contacts are reported.
+            if (Global.IS_GAME_PLAYING && (lastBall == null || !lastBall.gameObject.activeSelf))
             {
                 Shoot(Random.Range(0.6f, 1f));
             }
@@ -70,6 +72,7 @@ public class BasketballPlayer : MonoBehaviour
     {
         SoundManager.instance.ballThrow.Play();
         Transform ball = PoolManager.Pools["Ball"].Spawn(ballPrefab, transform.position + new Vector3(0f, 2f, 1f), Quaternion.identity);
+        lastBall = ball;
         BallScript ballScript = ball.GetComponent<BallScript>();
         ballScript.player = this;
         ballScript.isMyPlayerBall = !isArtificial;

@@ -27,7 +27,7 @@ public static class PhotonNetwork
     public static void ConnectUsingSettings(string gameVersion)
     {
         offlineMode = false;
-        EngineHost.Later(() => { connected = true; EngineHost.Broadcast("OnConnectedToMaster"); });
+        EngineHost.Later(() => { connected = true; EngineHost.Broadcast("OnConnectedToMaster"); }, 1f);
     }
 
     public static void Disconnect()

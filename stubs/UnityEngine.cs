@@ -280,7 +280,7 @@ namespace UnityEngine
         public static List<string> openedUrls = new List<string>();
         public static bool started, quit;
         public static int frame;
-        private static List<Action> later = new List<Action>();
+        private static List<(float due, Action action)> later = new List<(float, Action)>();
         private static float fixedTime;
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -312,7 +312,8 @@ namespace UnityEngine
             foreach (Component c in Live()) c.Wake();
         }
 
-        public static void Later(Action action) { later.Add(action); }
+        /// <summary>Runs the action on a later frame, after the given real seconds.</summary>
+        public static void Later(Action action, float seconds = 0f) { later.Add((Time.realtimeSinceStartup + seconds, action)); }
 
         public static void Frame(float seconds = 0.02f)
         {
@@ -320,9 +321,9 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (Component c in Live()) if (c.startPending) { c.startPending = false; Send(c, "Start"); }
-            Action[] due = later.ToArray();
-            later.Clear();
-            foreach (Action a in due) a();
+            var due = later.Where(l => l.due <= Time.realtimeSinceStartup).ToList();
+            later.RemoveAll(due.Contains);
+            foreach (var l in due) l.action();
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
                 Broadcast("FixedUpdate");
             Broadcast("Update");
