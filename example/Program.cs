@@ -9,7 +9,7 @@ public static class Program
         var game = new Game();
         Console.Write(game.Changes());
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!UnityEngine.EngineHost.quit && (line = Console.ReadLine()) != null)
         {
             try
             {

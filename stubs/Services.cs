@@ -43,7 +43,7 @@ public static class GameBillingManager
 
     public static void purchase(string productId)
     {
-        EngineHost.Later(() => { if (purchaseFailedEvent != null) purchaseFailedEvent(productId + ": payment not made"); });
+        EngineHost.Later(() => { if (purchaseFailedEvent != null) purchaseFailedEvent(productId + ": payment not made"); }, 1f);
     }
 }
 
