@@ -74,18 +74,13 @@ public class MenuTests
         Assert.Contains("- achievementLock", game.Command("SetAchievement Left"));
     }
 
-    static void StartGame(Game game)
-    {
-        foreach (string c in new[] { "OnLevelSelect TimeTrial", "OnStorePlay", "wait 1", "OnInGameAchievementClose", "wait 2" }) game.Command(c);
-    }
-
     [Fact]
     public void MissionsEarnedInPlayPayTheSetsXPAndNineMakeTheNextSetCurrent()
     {
         var game = SinglePlayerTests.Play();
         foreach (int n in new[] { 3, 4, 5, 6, 8, 9 }) PlayerPrefs.SetInt("BBAchieve1" + n, 0);
         PlayerPrefs.SetInt("BBCurrentAchievmentTrophies", 6);
-        StartGame(game);
+        SinglePlayerTests.StoreGame(game);
         game.Command("swipe");
         game.Command("ball net floor");
         Assert.Contains("achvTitle: Bronze Mission 1", game.Command("wait 0.1"));

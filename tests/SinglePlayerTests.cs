@@ -12,9 +12,11 @@ public class SinglePlayerTests
         return game;
     }
 
-    internal static Game StoreGame()
+    internal static Game StoreGame(Game game = null)
     {
-        return Play("OnLevelSelect TimeTrial", "OnStorePlay", "wait 1", "OnInGameAchievementClose", "wait 2");
+        game = game ?? Play();
+        foreach (string c in new[] { "OnLevelSelect TimeTrial", "OnStorePlay", "wait 1", "OnInGameAchievementClose", "wait 2" }) game.Command(c);
+        return game;
     }
 
     static void WaitForGameOver(Game game)
