@@ -2010,6 +2010,7 @@ public class GameManager : MonoBehaviour
         }
         panelInGame.SetActive(true);
         panelTouch.SetActive(true);
+        nxtTime = Time.time + 1f;
         Global.IS_GAME_PLAYING = true;
         Global.CAN_SWIPE = true;
         Debug.Log("Enter Level Load hide rewardmob button");

@@ -33,8 +33,9 @@ public class SinglePlayerTests
         Assert.Contains("- LoadingObject", missions);
         Assert.Contains("titleAchievement: Bronze", missions);
         Assert.Contains("showActivityLabel: Starting...", game.Command("OnInGameAchievementClose"));
-        Assert.Contains("score: 0", game.Command("wait 2"));
-        Assert.InRange(Global.TIME_REMAINING, 59, 60);
+        string started = game.Command("wait 2");
+        Assert.Contains("score: 0", started);
+        Assert.Contains("timeRemaining: 60", started);
 
         game.Command("swipe");
         string perfect = game.Command("ball net floor");
