@@ -52,8 +52,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -149,7 +147,6 @@ namespace UnityEngine
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
         internal void Wake()
         {
@@ -294,7 +291,7 @@ namespace UnityEngine
             Time.time = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
             Application.loadedLevel = 0; Application.loadedLevelName = scenesInBuild[0];
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Input.mousePosition = Vector3.zero; Input.held = Input.down = Input.up = false;
+            Input.mousePosition = Vector3.zero; Input.down = Input.up = false;
             PlayerPrefs.DeleteAll();
         }
 
@@ -332,14 +329,9 @@ namespace UnityEngine
             frame++;
         }
 
-        public static void Run(float seconds)
-        {
-            for (float t = 0; t < seconds - 0.001f; t += 0.02f) Frame();
-        }
+        public static void Press(Vector3 position) { Input.mousePosition = position; Input.down = true; }
 
-        public static void Press(Vector3 position) { Input.mousePosition = position; Input.held = Input.down = true; }
-
-        public static void Release(Vector3 position) { Input.mousePosition = position; Input.held = false; Input.up = true; }
+        public static void Release(Vector3 position) { Input.mousePosition = position; Input.up = true; }
 
         public static void LoadLevel(string levelName)
         {
@@ -602,7 +594,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static bool held, down, up;
+        internal static bool down, up;
         public static Vector3 mousePosition;
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
