@@ -81,12 +81,15 @@ public abstract class UITweener : MonoBehaviour
         if (duration <= 0f) Finish();
     }
 
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener, new()
+    protected static T Get<T>(GameObject go) where T : UITweener, new()
     {
-        T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
-        tween.duration = duration;
-        tween.Play(true);
-        return tween;
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    protected void Run(float seconds)
+    {
+        duration = seconds;
+        Play(true);
     }
 
     private void Update()
@@ -114,10 +117,11 @@ public class TweenPosition : UITweener
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition tween = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
+        TweenPosition tween = Get<TweenPosition>(go);
         tween.from = go.transform.localPosition;
         tween.to = pos;
-        return Begin<TweenPosition>(go, duration);
+        tween.Run(duration);
+        return tween;
     }
 }
 
@@ -134,10 +138,11 @@ public class TweenScale : UITweener
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
-        TweenScale tween = go.GetComponent<TweenScale>() ?? go.AddComponent<TweenScale>();
+        TweenScale tween = Get<TweenScale>(go);
         tween.from = go.transform.localScale;
         tween.to = scale;
-        return Begin<TweenScale>(go, duration);
+        tween.Run(duration);
+        return tween;
     }
 }
 
@@ -148,10 +153,11 @@ public class TweenAlpha : UITweener
 
     public static TweenAlpha Begin(GameObject go, float duration, float value)
     {
-        TweenAlpha tween = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
+        TweenAlpha tween = Get<TweenAlpha>(go);
         tween.from = tween.alpha;
         tween.to = value;
-        return Begin<TweenAlpha>(go, duration);
+        tween.Run(duration);
+        return tween;
     }
 }
 
@@ -167,11 +173,12 @@ public class TweenColor : UITweener
 
     public static TweenColor Begin(GameObject go, float duration, Color color)
     {
-        TweenColor tween = go.GetComponent<TweenColor>() ?? go.AddComponent<TweenColor>();
+        TweenColor tween = Get<TweenColor>(go);
         UIWidget w = go.GetComponent<UIWidget>();
         tween.from = w != null ? w.color : color;
         tween.to = color;
-        return Begin<TweenColor>(go, duration);
+        tween.Run(duration);
+        return tween;
     }
 }
 

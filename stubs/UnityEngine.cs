@@ -71,8 +71,9 @@ namespace UnityEngine
             var before = new HashSet<Component>(GetComponentsInChildren<Component>(false));
             change();
             if (!EngineHost.started) return;
-            var after = GetComponentsInChildren<Component>(false);
-            foreach (Component c in before) if (!after.Contains(c) && c is MonoBehaviour m) { EngineHost.Send(m, "OnDisable"); m.StopCoroutines(false); }
+            Component[] after = GetComponentsInChildren<Component>(false);
+            var shown = new HashSet<Component>(after);
+            foreach (Component c in before) if (!shown.Contains(c) && c is MonoBehaviour m) { EngineHost.Send(m, "OnDisable"); m.StopCoroutines(false); }
             if (live) foreach (Component c in after) if (!before.Contains(c)) c.Wake();
         }
 
