@@ -1552,8 +1552,12 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetString("CurrentPlayerTexture", playerTextures[currentPlayerTexture].name);
             playerSelectLabel.text = "Selected";
             Global.MY_PLAYER_TEXTURE = playerTextures[currentPlayerTexture];
-            unlockKey = "PlayerUnlocked";
-            UnlockSelection();
+            if (!PlayerPrefs.HasKey("PlayerUnlocked"))
+            {
+                unlockValue = 0;
+                unlockKey = "PlayerUnlocked";
+                UnlockSelection();
+            }
         }
         PlayerSelectPlay();
     }
@@ -1632,7 +1636,7 @@ public class GameManager : MonoBehaviour
             }
             else if (unlockKey.Contains("Stadium"))
             {
-                PlayerPrefs.SetInt("BBAchieve43", 1);
+                PlayerPrefs.SetInt("BBAchieve45", 1);
                 EnvironmentAnimation.RunOnce = true;
                 TweenScale.Begin(SelectionSprites[2], 0f, Vector3.zero);
                 TweenScale.Begin(SelectionSprites[2], 1f, new Vector3(71.77935f, 41.06763f, 0f));
@@ -3253,11 +3257,11 @@ public class GameManager : MonoBehaviour
                 }
                 break;
             case 4:
-                if (!PlayerPrefs.HasKey("BBAchieve41") || PlayerPrefs.GetInt("BBAchieve41") == 1)
+                if (PlayerPrefs.HasKey("BBAchieve41") && PlayerPrefs.GetInt("BBAchieve41") == 1)
                 {
                     AchieveTrophy("BBAchieve41");
                 }
-                if (!PlayerPrefs.HasKey("BBAchieve42") || PlayerPrefs.GetInt("BBAchieve42") == 1)
+                if (PlayerPrefs.HasKey("BBAchieve42") && PlayerPrefs.GetInt("BBAchieve42") == 1)
                 {
                     AchieveTrophy("BBAchieve42");
                 }
@@ -3271,7 +3275,7 @@ public class GameManager : MonoBehaviour
                 {
                     AchieveTrophy("BBAchieve44");
                 }
-                if (!PlayerPrefs.HasKey("BBAchieve45") || PlayerPrefs.GetInt("BBAchieve45") == 1)
+                if (PlayerPrefs.HasKey("BBAchieve45") && PlayerPrefs.GetInt("BBAchieve45") == 1)
                 {
                     AchieveTrophy("BBAchieve45");
                 }

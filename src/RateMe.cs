@@ -69,7 +69,7 @@ public class RateMe : MonoBehaviour {
 		if (Starval <= 2) {
 			string email = WWW.EscapeURL("feedback@studio.example");
 			string subject = WWW.EscapeURL("Basketball X Feedback");
-			string body = "Please share your valuable feedback and suggestions so that we can improve the game.";
+			string body = WWW.EscapeURL("Please share your valuable feedback and suggestions so that we can improve the game.");
 
 
 			

@@ -37,8 +37,6 @@ public class MenuTests
         Assert.Contains("ballSelectLabel: Selected", game.Command("SelectBallTexture"));
         Assert.Equal("Basketball Texture B", PlayerPrefs.GetString("CurrentBallTexture"));
         Assert.Equal("Basketball Texture B", Global.MY_BALL_TEXTURE.name);
-        game.Command("SetPlayerTexture Right");
-        Assert.Equal("Red", PlayerPrefs.GetString("CurrentPlayerTexture"));
 
         game.Command("OnEnvironmentSelect");
         Assert.Contains("Sorry you do not have enough", game.Command("SelectEnvironment StreetAlley"));
@@ -52,10 +50,25 @@ public class MenuTests
         game.Command("SelectEnvironment StreetAlley");
         Assert.Equal("StreetAlley", PlayerPrefs.GetString("CurrentEnvironment"));
         Assert.Equal(1000, PlayerPrefs.GetInt("BasketBallTotalXP"));
+        game.Command("SetPlayerTexture Right");
+        Assert.Equal("Red", PlayerPrefs.GetString("CurrentPlayerTexture"));
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerUnlocked", -1));
 
         game.Command("SetDifficultyHard");
         Assert.Equal(1, PlayerPrefs.GetInt("Difficulty"));
         Assert.Contains("+ panelHome", game.Command("OnStoreBack"));
+
+        PlayerPrefs.SetInt("BBCurrentAchievmentSet", 4);
+        SinglePlayerTests.StoreGame(game);
+        Assert.Equal(0, PlayerPrefs.GetInt("BBAchieve42", -1));
+        Assert.Equal(0, PlayerPrefs.GetInt("BBAchieve45", -1));
+        Assert.False(PlayerPrefs.HasKey("BBAchieve41"));
+        Assert.False(PlayerPrefs.HasKey("BBAchieve43"));
+        int xp = PlayerPrefs.GetInt("BasketBallTotalXP");
+        game.Command("SetPlayerTexture Left");
+        game.Command("SetPlayerTexture Right");
+        game.Command("wait 0.1");
+        Assert.Equal(xp, PlayerPrefs.GetInt("BasketBallTotalXP"));
     }
 
     [Fact]
