@@ -214,7 +214,7 @@ public class BallScript : MonoBehaviour
                 }
 
                 basket = true;
-                ParticleBall = Instantiate(Global.PARTICLE) as GameObject;
+                ParticleBall = Instantiate(Global.PARTICLE);
                 ParticleBall.transform.localPosition = new Vector3(-0.02549362f,9.237518f,38.57926f);
                 Global.OTHER_BASKETS ++;
 
@@ -303,7 +303,7 @@ public class BallScript : MonoBehaviour
 					}
 
 
-					ParticleBall = Instantiate(Global.PARTICLE) as GameObject;
+					ParticleBall = Instantiate(Global.PARTICLE);
 					ParticleBall.transform.localPosition = new Vector3(-0.02549362f,9.237518f,38.57926f);
 					return;
 				}
@@ -357,7 +357,7 @@ public class BallScript : MonoBehaviour
 
                 basket = true;
 
-                ParticleBall = Instantiate(Global.PARTICLE) as GameObject;
+                ParticleBall = Instantiate(Global.PARTICLE);
                 ParticleBall.transform.localPosition = new Vector3(-0.02549362f, 9.237518f, 38.57926f);
 
                 Global.BASKETS++;

@@ -1103,7 +1103,7 @@ public class GameManager : MonoBehaviour
         storeParent.SetActive(true);
         Global.GAME_MODE = PlayerPrefs.GetString("CurrentGameMode");
         storeGameMode.text = GetGameMode();
-        storePlayerGO = (GameObject)Instantiate(storePlayer.gameObject);
+        storePlayerGO = Instantiate(storePlayer.gameObject);
         storePlayerGO.transform.parent = playerParent.transform;
         storePlayerGO.transform.localPosition = new Vector3(0f, -426.593f, 0f);
         storePlayerGO.transform.eulerAngles = new Vector3(0f, 180f, 0f);
@@ -1905,7 +1905,7 @@ public class GameManager : MonoBehaviour
         storeParent.SetActive(true);
         Global.GAME_MODE = PlayerPrefs.GetString("CurrentGameMode");
         storeGameMode.text = GetGameMode();
-        storePlayerGO = (GameObject)Instantiate(storePlayer.gameObject);
+        storePlayerGO = Instantiate(storePlayer.gameObject);
         storePlayerGO.transform.parent = playerParent.transform;
         storePlayerGO.transform.localPosition = new Vector3(0f, -426.593f, 0f);
         storePlayerGO.transform.eulerAngles = new Vector3(0f, 180f, 0f);
