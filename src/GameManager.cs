@@ -2835,7 +2835,6 @@ public class GameManager : MonoBehaviour
             {
                 gml.text = NetworkManager.instance.myRoomType;
             }
-            Color resCol = new Color();
             offlineInfoParent.SetActive(false);
             gmNetworkParent.SetActive(true);
             gmOpponentScore.text = Global.OTHER_BASKET_POINTS + string.Empty;
@@ -2856,7 +2855,6 @@ public class GameManager : MonoBehaviour
                 {
 			PlayerPrefs.SetInt("BasketBallTotalXP", PlayerPrefs.GetInt("BasketBallTotalXP") + NetworkManager.instance.myRoomPrice);
                 }
-                    resCol = Color.red;
             }
             else if (Global.BASKET_POINTS > Global.OTHER_BASKET_POINTS)
             {
@@ -2864,7 +2862,6 @@ public class GameManager : MonoBehaviour
                 SoundManager.instance.WinGame.Play();
                 gmResult.text = "You have WON!";
                 gmXP.text = "+ " + NetworkManager.instance.myRoomPrice * 2 + " XP";
-                resCol = Color.green;
                 PlayerPrefs.SetInt("BasketBallTotalXP", PlayerPrefs.GetInt("BasketBallTotalXP") + NetworkManager.instance.myRoomPrice);
             PlayerPrefs.SetInt("MultiplayerPlaysRemaining", Mathf.Clamp(PlayerPrefs.GetInt("MultiplayerPlaysRemaining") - 1, 0, 5));
             }
@@ -2872,14 +2869,12 @@ public class GameManager : MonoBehaviour
             {
                 gmResult.text = "You have lost the Game";
                 gmXP.text = "- " + NetworkManager.instance.myRoomPrice + " XP";
-                resCol = Color.red;
 		    	PlayerPrefs.SetInt("BasketBallTotalXP", PlayerPrefs.GetInt("BasketBallTotalXP") - NetworkManager.instance.myRoomPrice);
                  PlayerPrefs.SetInt("MultiplayerPlaysRemaining", Mathf.Clamp(PlayerPrefs.GetInt("MultiplayerPlaysRemaining") - 1, 0, 5));
             }
             else
             {
                 gmResult.text = "This Match is a Tie";
-                resCol = Color.yellow;
             }
             StartCoroutine("WaitForRestartRequest");
         }
@@ -3410,7 +3405,6 @@ public class GameManager : MonoBehaviour
 
     private void billingSupportedEvent()
     {
-        string[] ids = {"10000xp", "25000xp", "50000xp", "100000xp"};
     }
 
     private void billingNotSupportedEvent(String error)
