@@ -676,7 +676,7 @@ public class BallScript : MonoBehaviour
 
     /// <summary>
     /// Achievements apply only in achievement set 2. HasKey skips trophies that are already earned;
-    /// AchieveTrophy presumably records the key.
+    /// AchieveTrophy records the key.
     /// </summary>
     private void CheckAchievements()
     {

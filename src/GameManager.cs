@@ -3119,7 +3119,7 @@ public class GameManager : MonoBehaviour
                 if (trph.GetComponent<InGameAchievement>().aDescription.text ==
                     tro.GetComponent<Trophy>().description)
                 {
-                    trph.transform.GetComponent<InGameAchievement>().PlayTween();
+                    trph.GetComponent<InGameAchievement>().PlayTween();
                     yield return new WaitForSeconds(1f);
                     break;
                 }
