@@ -37,9 +37,8 @@ namespace RewardMobSDK
 public static class GameBillingManager
 {
     public static event Action<string> purchaseFailedEvent;
-    public static bool isInitialized;
 
-    public static void init() { isInitialized = true; }
+    public static void init() { }
 
     public static void purchase(string productId)
     {
